@@ -162,7 +162,7 @@ namespace BelriLia
             return ca;
         }
 
-        private void cipher(byte[] sb)
+        internal void cipher(byte[] sb)
         {
 
             byte[] authTag = System.Text.Encoding.ASCII.GetBytes(getKey());
