@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.IO;
+using System.IO.Compression;
 using System.Windows.Forms;
 using System.Management;
 using System.Net.NetworkInformation;
@@ -37,7 +38,12 @@ namespace BelriLia
 
         public void Decompress(System.IO.FileInfo fileToDecompress) 
         { 
-          
+            using (FileStream compressed = fileToDecompress.OpenRead())
+            using (GZipStream gzip = new GZipStream(compressed, CompressionMode.Decompress))
+            using (FileStream decompressed = File.Create(System.IO.Path.ChangeExtension(fileToDecompress.FullName, null)))
+            {
+                gzip.CopyTo(decompressed);
+            }
         }
 
         public void WriteFileString(string FileName, string data)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Text;
 using Xunit;
 
@@ -123,6 +124,18 @@ namespace BelriLia.Tests
             string key = files.getKey();
             Assert.StartsWith("2" + new Information().GetUniqueIdentity(), key);
             Assert.Equal(key, new FileOperation("elsewhere").getKey());
+        }
+
+        [Fact]
+        public void DecompressWritesTheFileWithoutItsLastExtension()
+        {
+            using (GZipStream gzip = new GZipStream(File.Create(At("report.txt.gz")), CompressionMode.Compress))
+            {
+                byte[] text = Encoding.UTF8.GetBytes("unpacked");
+                gzip.Write(text, 0, text.Length);
+            }
+            files.Decompress(new FileInfo(At("report.txt.gz")));
+            Assert.Equal("unpacked", File.ReadAllText(At("report.txt")));
         }
     }
 }
