@@ -124,20 +124,21 @@ namespace BelriLia
             // On any read error this returns whatever text was read so far, possibly "".
             try
             {
-                StreamReader sr = new StreamReader(filePath);
-                int readPlace = Convert.ToInt32(0);
-                int readLength = Convert.ToInt32(0);
-                char[] contents = new char[BUFFER_SIZE];
-                // readPlace stays 0, so each 12288-char chunk (4096 * 3) overwrites the start of
-                // the buffer. Append copies only readLength chars.
-                readLength = sr.Read(contents, readPlace, BUFFER_SIZE);
-
-                while (readLength > 0)
+                using (StreamReader sr = new StreamReader(filePath))
                 {
-                    sb.Append(contents, 0, readLength);
+                    int readPlace = Convert.ToInt32(0);
+                    int readLength = Convert.ToInt32(0);
+                    char[] contents = new char[BUFFER_SIZE];
+                    // readPlace stays 0, so each 12288-char chunk (4096 * 3) overwrites the start of
+                    // the buffer. Append copies only readLength chars.
                     readLength = sr.Read(contents, readPlace, BUFFER_SIZE);
+
+                    while (readLength > 0)
+                    {
+                        sb.Append(contents, 0, readLength);
+                        readLength = sr.Read(contents, readPlace, BUFFER_SIZE);
+                    }
                 }
-                sr.Close();
             }
             catch (Exception)
             {
