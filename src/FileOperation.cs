@@ -12,7 +12,7 @@ namespace BelriLia
     public class FileOperation
     {
         // Optimization code 
-        int BUFFER_SIZE = Convert.ToInt32(4096) * 3;
+        int BUFFER_SIZE = 4096 * 3;
 
         public FileOperation(string path)
         {
@@ -126,8 +126,8 @@ namespace BelriLia
             {
                 using (StreamReader sr = new StreamReader(filePath))
                 {
-                    int readPlace = Convert.ToInt32(0);
-                    int readLength = Convert.ToInt32(0);
+                    int readPlace = 0;
+                    int readLength = 0;
                     char[] contents = new char[BUFFER_SIZE];
                     // readPlace stays 0, so each 12288-char chunk (4096 * 3) overwrites the start of
                     // the buffer. Append copies only readLength chars.
@@ -176,15 +176,15 @@ namespace BelriLia
 
             int inputLength = sb.Length;
             int tagLength = authTag.Length;
-            int tagCounter = Convert.ToInt32(0);
-            int bufferCounter = Convert.ToInt32(0);
+            int tagCounter = 0;
+            int bufferCounter = 0;
 
             while (bufferCounter < inputLength)
             {
                 // The key always starts with "2" plus 16 more characters, so it is never empty and
                 // authTag[0] always exists.
                 if (tagCounter >= tagLength)
-                    tagCounter = Convert.ToInt32(0);
+                    tagCounter = 0;
                 // XOR with the key repeating from its start, so applying this twice restores the
                 // input. With a 5-byte key, byte 7 is combined with key byte 2.
                 sb[bufferCounter] = (byte)(sb[bufferCounter] ^ authTag[tagCounter]);
@@ -212,13 +212,13 @@ namespace BelriLia
 
             int inputLength = size;
             int tagLength = authTag.Length;
-            int tagCounter = Convert.ToInt32(0);
+            int tagCounter = 0;
             int bufferCounter = offset;
 
             while (bufferCounter < (offset + inputLength))
             {
                 if (tagCounter >= tagLength)
-                    tagCounter = Convert.ToInt32(0);
+                    tagCounter = 0;
                 // This XORs whole UTF-16 chars, while cipher uses ASCII bytes, where non-ASCII key
                 // characters become '?'. The two variants give matching results only for ASCII
                 // keys.
