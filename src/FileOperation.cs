@@ -172,24 +172,24 @@ namespace BelriLia
         internal void cipher(byte[] sb)
         {
 
-            byte[] authTag = System.Text.Encoding.ASCII.GetBytes(getKey());
+            byte[] key = Encoding.ASCII.GetBytes(getKey());
 
             int inputLength = sb.Length;
-            int tagLength = authTag.Length;
-            int tagCounter = 0;
+            int keyLength = key.Length;
+            int keyCounter = 0;
             int bufferCounter = 0;
 
             while (bufferCounter < inputLength)
             {
                 // The key always starts with "2" plus 16 more characters, so it is never empty and
-                // authTag[0] always exists.
-                if (tagCounter >= tagLength)
-                    tagCounter = 0;
+                // key[0] always exists.
+                if (keyCounter >= keyLength)
+                    keyCounter = 0;
                 // XOR with the key repeating from its start, so applying this twice restores the
                 // input. With a 5-byte key, byte 7 is combined with key byte 2.
-                sb[bufferCounter] = (byte)(sb[bufferCounter] ^ authTag[tagCounter]);
+                sb[bufferCounter] = (byte)(sb[bufferCounter] ^ key[keyCounter]);
                 bufferCounter++;
-                tagCounter++;
+                keyCounter++;
             }
 
 
@@ -208,23 +208,23 @@ namespace BelriLia
         private void cipherString(char[] sb, int offset, int size)
         {
 
-            char[] authTag = getKey().ToCharArray();
+            char[] key = getKey().ToCharArray();
 
             int inputLength = size;
-            int tagLength = authTag.Length;
-            int tagCounter = 0;
+            int keyLength = key.Length;
+            int keyCounter = 0;
             int bufferCounter = offset;
 
             while (bufferCounter < (offset + inputLength))
             {
-                if (tagCounter >= tagLength)
-                    tagCounter = 0;
+                if (keyCounter >= keyLength)
+                    keyCounter = 0;
                 // This XORs whole UTF-16 chars, while cipher uses ASCII bytes, where non-ASCII key
                 // characters become '?'. The two variants give matching results only for ASCII
                 // keys.
-                sb[bufferCounter] = (char)(sb[bufferCounter] ^ authTag[tagCounter]);
+                sb[bufferCounter] = (char)(sb[bufferCounter] ^ key[keyCounter]);
                 bufferCounter++;
-                tagCounter++;
+                keyCounter++;
             }
 
 
