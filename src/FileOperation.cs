@@ -80,8 +80,7 @@ namespace BelriLia
         {
             if (File.Exists(FilePath))
             {
-                string decrypt = File.ReadAllText(FilePath);
-                return decrypt;
+                return File.ReadAllText(FilePath);
             }
             else {
                 return "";
